@@ -1,0 +1,5 @@
+public enum AcquisitionTypeEnum
+{
+  Free,
+  Purchase
+}

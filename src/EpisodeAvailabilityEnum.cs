@@ -1,0 +1,6 @@
+public enum EpisodeAvailabilityEnum
+{
+  unlocked,
+  locked,
+  purchase
+}

@@ -1,0 +1,5 @@
+public enum LevelStylesEnum
+{
+  normal,
+  turbo
+}
