@@ -201,7 +201,7 @@ namespace Host
     private static int CountLargestWorldLevels()
     {
       int[] counts = new int[Enum.GetValues<WorldsEnum>().Length];
-      foreach (string line in Resources.Load<TextAsset>("levels").text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+      foreach (string line in GameData.ReadLevelLines())
       {
         counts[(int)Enum.Parse<WorldsEnum>(line.Split(' ')[0])]++;
       }

@@ -106,7 +106,7 @@ public class GameData : MonoBehaviour
   /// </summary>
   private void LoadLevels()
   {
-    string[] lines = Resources.Load<TextAsset>("levels").text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+    string[] lines = ReadLevelLines();
     GameLevels = new Level[lines.Length];
     _starRatingKeys = new string[lines.Length];
 
@@ -126,6 +126,14 @@ public class GameData : MonoBehaviour
 
       GameLevels[index] = new Level(world, Enum.Parse<LevelStylesEnum>(values[1]), int.Parse(values[2]), Enum.Parse<TutorialsEnum>(values[3]), hazards, PlayerPrefs.GetInt(_starRatingKeys[index], 0));
     }
+  }
+
+  /// <summary>
+  /// The lines of levels.txt, one a level.
+  /// </summary>
+  public static string[] ReadLevelLines()
+  {
+    return Resources.Load<TextAsset>("levels").text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
   }
 
   private void LoadLocalization()

@@ -51,7 +51,7 @@ namespace UnityEngine
     /// </summary>
     public static T Load<T>(string aPath) where T : Object
     {
-      string file = Path.Combine(AppContext.BaseDirectory, "Resources", aPath);
+      string file = Folder(aPath);
       if (_prefabs.TryGetValue(aPath, out Func<GameObject> build))
       {
         return new Prefab(build) as T;
@@ -78,9 +78,14 @@ namespace UnityEngine
     /// </summary>
     public static T[] LoadAll<T>(string aPath) where T : Object
     {
-      string[] files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources", aPath));
+      string[] files = Directory.GetFiles(Folder(aPath));
       Array.Sort(files, StringComparer.Ordinal);
       return Array.ConvertAll(files, file => (T)(Object)new Sprite { name = Path.GetFileNameWithoutExtension(file) });
+    }
+
+    private static string Folder(string aPath)
+    {
+      return Path.Combine(AppContext.BaseDirectory, "Resources", aPath);
     }
 
     /// <summary>
