@@ -183,9 +183,8 @@ public class HazardPanel : MonoBehaviour
 
   }
 
-  public Sprite GetHazardFrameSprite(TrackNodesEnum aHazardType)
+  public Sprite GetHazardCenterSprite(TrackNodesEnum aHazardType)
   {
-    // Despite the name, this returns the normal center sprite of the hazard type, not the frame.
     return this._buttonSprites[Array.IndexOf<string>(_buttonSpriteNames, "button_hazard_center_" + aHazardType.ToString())];
   }
   #endregion PUBLIC METHODS

@@ -34,7 +34,7 @@ public class World : MonoBehaviour
 
     _draggedHazard = new GameObject("Hazard_" + type);
     _draggedHazard.transform.SetParent(this.transform, false);
-    _draggedHazard.AddComponent<Image>().sprite = _hazardPanel.GetHazardFrameSprite(type);
+    _draggedHazard.AddComponent<Image>().sprite = _hazardPanel.GetHazardCenterSprite(type);
     this.OnHazardDrag();
   }
 
