@@ -117,7 +117,7 @@ public class HazardPanel : MonoBehaviour
       _selectedButtonScript = null;
     }
 
-    base.gameObject.GetComponent<AudioSource>().Play();
+    this.gameObject.GetComponent<AudioSource>().Play();
 
     this.Refresh();
   }
@@ -168,7 +168,7 @@ public class HazardPanel : MonoBehaviour
     // Each button is a new instance of the "HazardButton" prefab, parented without keeping world
     // position so layout applies.
     this._buttons.Add((GameObject)Instantiate(Resources.Load("HazardButton")));
-    this._buttons[this._buttons.Count - 1].transform.SetParent(base.gameObject.transform, false);
+    this._buttons[this._buttons.Count - 1].transform.SetParent(this.gameObject.transform, false);
 
     List<Sprite> sprites = new List<Sprite>();
 
