@@ -149,7 +149,7 @@ public class HazardButton : MonoBehaviour
   {
     // Taken before any change so the disabled state can hide the counter by zeroing only alpha and
     // keep its RGB.
-    Color tmpColor = _countTextObject.GetComponent<Text>().color;
+    Color counterColor = _countTextObject.GetComponent<Text>().color;
 
     if (_count > 0 && _disabled == false)
     {
@@ -173,7 +173,7 @@ public class HazardButton : MonoBehaviour
       _disabled = true;
       _centerObject.GetComponent<Image>().sprite = _sprites[5];
       this.gameObject.GetComponent<Image>().sprite = _sprites[2];
-      _countTextObject.GetComponent<Text>().color = new Color(tmpColor.r, tmpColor.g, tmpColor.b, 0.0f);
+      _countTextObject.GetComponent<Text>().color = new Color(counterColor.r, counterColor.g, counterColor.b, 0.0f);
     }
     
     _countTextObject.GetComponent<Text>().text = _count.ToString();

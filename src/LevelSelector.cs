@@ -79,8 +79,8 @@ public class LevelSelector : MonoBehaviour
     {
       GameObject.Find("Canvas").GetComponent<CanvasScaler>().matchWidthOrHeight = 0.58f;
 
-      GameObject tmpBackButton = GameObject.Find("BackButton");
-      tmpBackButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(tmpBackButton.GetComponent<RectTransform>().anchoredPosition.x + MainMenuManager.K_IPHONEX_NAVBUTTON_SHIFT_X, tmpBackButton.GetComponent<RectTransform>().anchoredPosition.y);
+      GameObject backButton = GameObject.Find("BackButton");
+      backButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(backButton.GetComponent<RectTransform>().anchoredPosition.x + MainMenuManager.K_IPHONEX_NAVBUTTON_SHIFT_X, backButton.GetComponent<RectTransform>().anchoredPosition.y);
     }
   }
 
@@ -105,7 +105,7 @@ public class LevelSelector : MonoBehaviour
       {
         // Buttons are existing children in level order; the world needs at least as many children
         // as levels.
-        LevelButton aButton = this.gameObject.transform.GetChild(buttonNumber - 1).GetComponent<LevelButton>();
+        LevelButton levelButton = this.gameObject.transform.GetChild(buttonNumber - 1).GetComponent<LevelButton>();
 
         // Unlocked sprites for normal levels follow the world enum value from index 3; turbo
         // levels use 2 and 1.
@@ -120,11 +120,11 @@ public class LevelSelector : MonoBehaviour
 
         // A level is locked when any earlier level of the world has zero stars, so the first level
         // is always open.
-        aButton.Initialize(buttonNumber.ToString(), lockNext, _levels[levelIndex], LevelButtonSprites[spriteUnlockedIndex], LevelButtonSprites[spriteLockedIndex]);
+        levelButton.Initialize(buttonNumber.ToString(), lockNext, _levels[levelIndex], LevelButtonSprites[spriteUnlockedIndex], LevelButtonSprites[spriteLockedIndex]);
         buttonNumber++;
 
         // If rating == 0 then the level has not been beat. So next levels are locked
-        if (cheatActive == false && aButton.GetLevel().GetStarRating() == 0)
+        if (cheatActive == false && levelButton.GetLevel().GetStarRating() == 0)
         {
           lockNext = true;
         }
