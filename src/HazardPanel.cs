@@ -47,11 +47,9 @@ public class HazardPanel : MonoBehaviour
     _selectedButton = null;
     _selectedButtonScript = null;
 
-    float topY = aTopY;
-
     // Viewport Y from 0 to 1 times canvas height gives canvas units, e.g. 0.8 on an 1000-high
     // canvas gives 800 and a panel Y of 400.
-    topY = Camera.main.WorldToViewportPoint(new Vector3(0, topY, 0)).y;
+    float topY = Camera.main.WorldToViewportPoint(new Vector3(0, aTopY, 0)).y;
     topY = topY * GameObject.Find("Canvas").GetComponent<RectTransform>().rect.height;
 
     float panelPositionY = topY / 2.0f;

@@ -104,8 +104,7 @@ public class MainMenuManager : MonoBehaviour {
 	/// </summary>
 	public void OnChangeWorldSelection(int aWorldNameIndex) {
 		// Update chapter buttons etc..
-		WorldsEnum worldName = (WorldsEnum)aWorldNameIndex;
-		_selectedWorld = worldName;
+		_selectedWorld = (WorldsEnum)aWorldNameIndex;
 		// Keeps Main in step so the choice survives when this scene is reloaded and Start reads it
 		// back.
 		_mainScript.ChangeSelectedWorld(_selectedWorld);
