@@ -3,8 +3,8 @@ using UnityEngine;
 public class NextButton : MonoBehaviour {
 
 	/// <summary>
-	/// SendMessage fails quietly if no receiver exists unless a receiver is required, so a missing
-	/// handler on Main shows no error.
+	/// SendMessage requires a receiver unless told otherwise, so a missing handler on Main logs an
+	/// error.
 	/// </summary>
 	public void OnTap() {
 		// Move to next Object
