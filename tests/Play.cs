@@ -39,7 +39,7 @@ public static class Play
   {
     for (int number = 1; number <= aLevels; number++)
     {
-      PlayerPrefs.SetInt("Stars_" + aWorld + "_" + number, 1);
+      PlayerPrefs.SetInt(GameData.K_STARS_KEY_PREFIX + aWorld + "_" + number, 1);
     }
   }
 
